@@ -80,8 +80,8 @@ namespace Purchases{
 		/// False destroys the instance, so the next Vehicle access instantiates a fresh hidden
 		/// copy.
 		/// </summary>
-		public void InstantiateVehicleIf(bool conditionMatchces){
-			if (conditionMatchces){
+		public void InstantiateVehicleIf(bool conditionMatches){
+			if (conditionMatches){
 				Vehicle.SetActive(true);
 			}else if (vehicleInstance != null){
 				Object.Destroy(vehicleInstance);
